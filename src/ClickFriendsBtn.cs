@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class ClickFriendsBtn : MonoBehaviour {
+
+    public Transform newTransform;
+    public GameObject friendsMenuRef;
+    public Transform masterTransform;
+    public GameObject fbProfileWindowRef;
+
+    void OnClick()
+    {
+        // Nothing happens if FB_ID was never saved.
+        if (PlayerPrefs.HasKey("FB_ID")) {
+            // A positive FB_ID opens the profile window; zero or below opens the friends menu.
+            // Both slide in over 0.2 seconds.
+            if (PlayerPrefs.GetInt("FB_ID") > 0) {
+                TweenTransform.Begin(transform.parent.gameObject, 0.2f, newTransform);
+                TweenTransform.Begin(fbProfileWindowRef, 0.2f, masterTransform);
+                fbProfileWindowRef.SetActive(true);
+            } else {
+                TweenTransform.Begin(transform.parent.gameObject, 0.2f, newTransform);
+                TweenTransform.Begin(friendsMenuRef, 0.2f, masterTransform);
+                friendsMenuRef.SetActive(true);
+
+            }
+        }
+    }
+}

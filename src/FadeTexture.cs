@@ -1,0 +1,51 @@
+using UnityEngine;
+using System.Collections;
+
+public class FadeTexture : MonoBehaviour {
+
+    public UITexture fadingTexture;
+
+    private UITexture temp;
+
+	// Use this for initialization
+
+    void OnEnable()
+    {
+        fadingTexture.alpha = 1.0f;
+        temp = fadingTexture;
+    }
+    void Start() 
+    {
+        fadingTexture.alpha = 1.0f;
+        temp = fadingTexture;
+	}
+
+    void OnDisable()
+    {
+        fadingTexture.alpha = 0.0f;
+     }
+    void Awake()
+    {
+        fadingTexture.alpha = 0.0f;
+
+    }
+	// Update is called once per frame
+	void Update () 
+    {
+        temp.alpha -= 1.0f * Time.deltaTime;
+        this.GetComponent<UITexture>().alpha = temp.alpha;
+
+        if(temp.alpha<=0.0f)
+        {
+            HUDUpdation.damageHit = false;
+            StartCoroutine(DeactivateGO());
+        }
+	}
+
+    IEnumerator DeactivateGO()
+    {
+        yield return new WaitForEndOfFrame();
+        fadingTexture.enabled = false;
+        this.gameObject.SetActive(false);
+    }
+}

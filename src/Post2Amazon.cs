@@ -1,0 +1,21 @@
+using UnityEngine;
+using System.Collections;
+
+public class Post2Amazon : MonoBehaviour {
+
+    void Start ()
+    {
+
+    }
+
+    public void PostStatsAmazon()
+    {
+        StartCoroutine("PostStatsThread");
+    }
+
+    IEnumerator PostStatsThread()
+    {
+        yield return null;
+    }
+
+}
