@@ -1,0 +1,156 @@
+// Stand-in for the Unity engine's physics, plain: box colliders as axis-aligned boxes from the
+// transform, trigger enter/exit each frame, raycasts and overlap spheres by layer mask, and rigidbodies
+// that take an impulse and fall under gravity.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum ForceMode { Force, Impulse }
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+		internal virtual void Bounds (out Vector3 min, out Vector3 max) { min = max = transform.position; }
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center;
+		public Vector3 size = Vector3.one;
+		internal override void Bounds (out Vector3 min, out Vector3 max)
+		{
+			Transform t = transform;
+			Vector3 s = t.Scale, c = t.position + t.rotation * Vector3.Scale(s, center), h = Vector3.Scale(s, size) / 2f, e = Vector3.zero;
+			foreach (Vector3 axis in new[] { new Vector3(h.x, 0, 0), new Vector3(0, h.y, 0), new Vector3(0, 0, h.z) })
+			{
+				Vector3 r = t.rotation * axis;
+				e += new Vector3(Math.Abs(r.x), Math.Abs(r.y), Math.Abs(r.z));
+			}
+			min = c - e; max = c + e;
+		}
+	}
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity;
+		public float mass = 1f;
+		public bool useGravity = true;
+		public bool isKinematic;
+		public void AddForce (Vector3 force, ForceMode mode)
+		{
+			velocity += mode == ForceMode.Impulse ? force / mass : force * Time.deltaTime / mass;
+		}
+	}
+
+	public struct Ray
+	{
+		public Vector3 origin, direction;
+		public Ray (Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+	}
+
+	public struct RaycastHit
+	{
+		public Collider collider;
+		public Vector3 point;
+		public float distance;
+		public Transform transform { get { return collider == null ? null : collider.transform; } }
+	}
+
+	public static class Physics
+	{
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+		static List<Collider> Colliders (IEnumerable<GameObject> objects)
+		{
+			var list = new List<Collider>();
+			foreach (GameObject go in objects)
+				if (!go.destroyed && go.activeInHierarchy)
+					foreach (Component c in go.components) if (c is Collider col && col.enabled && !col.destroyed) list.Add(col);
+			return list;
+		}
+
+		static bool Overlap (Collider a, Collider b)
+		{
+			a.Bounds(out Vector3 amin, out Vector3 amax); b.Bounds(out Vector3 bmin, out Vector3 bmax);
+			return amin.x <= bmax.x && amax.x >= bmin.x && amin.y <= bmax.y && amax.y >= bmin.y && amin.z <= bmax.z && amax.z >= bmin.z;
+		}
+
+		internal static void Step (List<GameObject> objects)
+		{
+			foreach (GameObject go in objects.ToArray())
+				if (!go.destroyed && go.activeInHierarchy)
+				{
+					Rigidbody rb = go.GetComponent<Rigidbody>();
+					if (rb == null || rb.isKinematic) continue;
+					if (rb.useGravity) rb.velocity += gravity * Time.deltaTime;
+					go.transform.position += rb.velocity * Time.deltaTime;
+				}
+			List<Collider> cols = Colliders(objects);
+			var now = new HashSet<(Collider, Collider)>();
+			for (int i = 0; i < cols.Count; i++)
+				for (int j = i + 1; j < cols.Count; j++)
+					if (cols[i].transform.root != cols[j].transform.root && Overlap(cols[i], cols[j])) now.Add((cols[i], cols[j]));
+			var before = touching;
+			touching = now;
+			foreach (var p in now) if (!before.Contains(p)) Send(p, "OnTriggerEnter");
+			foreach (var p in before)
+				if (!now.Contains(p) && p.Item1 && p.Item2 && cols.Contains(p.Item1) && cols.Contains(p.Item2)) Send(p, "OnTriggerExit");
+		}
+
+		static void Send ((Collider, Collider) p, string message)
+		{
+			Deliver(p.Item1, p.Item2, message);
+			Deliver(p.Item2, p.Item1, message);
+		}
+
+		static void Deliver (Collider self, Collider other, string message)
+		{
+			if (!self || !other || !self.gameObject.activeInHierarchy) return;
+			self.gameObject.SendMessage(message, other);
+			for (Transform t = self.transform.parent; t != null; t = t.parent)
+				if (t.GetComponent<Rigidbody>() != null) { if (t.gameObject.activeInHierarchy) t.gameObject.SendMessage(message, other); break; }
+		}
+
+		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)
+		{
+			hitInfo = new RaycastHit();
+			Vector3 d = direction.normalized;
+			float best = distance;
+			foreach (Collider c in Colliders(EngineHost.Objects))
+			{
+				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				c.Bounds(out Vector3 min, out Vector3 max);
+				float tmin = 0f, tmax = best;
+				if (!Slab(origin.x, d.x, min.x, max.x, ref tmin, ref tmax) || !Slab(origin.y, d.y, min.y, max.y, ref tmin, ref tmax) || !Slab(origin.z, d.z, min.z, max.z, ref tmin, ref tmax)) continue;
+				best = tmin;
+				hitInfo = new RaycastHit { collider = c, distance = tmin, point = origin + d * tmin };
+			}
+			return hitInfo.collider != null;
+		}
+
+		static bool Slab (float o, float d, float min, float max, ref float tmin, ref float tmax)
+		{
+			if (Math.Abs(d) < 1e-8f) return o >= min && o <= max;
+			float t1 = (min - o) / d, t2 = (max - o) / d;
+			if (t1 > t2) { float x = t1; t1 = t2; t2 = x; }
+			tmin = Math.Max(tmin, t1); tmax = Math.Min(tmax, t2);
+			return tmin <= tmax;
+		}
+
+		public static Collider[] OverlapSphere (Vector3 position, float radius, int layerMask)
+		{
+			var list = new List<Collider>();
+			foreach (Collider c in Colliders(EngineHost.Objects))
+			{
+				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				c.Bounds(out Vector3 min, out Vector3 max);
+				Vector3 q = new Vector3(Mathf.Clamp(position.x, min.x, max.x), Mathf.Clamp(position.y, min.y, max.y), Mathf.Clamp(position.z, min.z, max.z));
+				if ((q - position).sqrMagnitude <= radius * radius) list.Add(c);
+			}
+			return list.ToArray();
+		}
+	}
+}
