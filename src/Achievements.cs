@@ -110,7 +110,7 @@ public class Achievements : MonoBehaviour {
 		Achs[9].kills = -1;
 		Achs[9].hits = 0;
 		Achs[9].collectibles = 0;
-		HUD.AchievementUnlockedPanel.GetComponent<AchievementPanel>();
+		achievementPanelRef = HUD.AchievementUnlockedPanel.GetComponent<AchievementPanel>();
 	}
 	/// <summary>
 	/// Each bAchNCheck flag keeps at most one coroutine per achievement running; a coroutine sets

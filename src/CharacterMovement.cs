@@ -414,7 +414,7 @@ public class CharacterMovement : Motor
 		{
 
 			//Fire a spell from HERE - Targetted code
-			controller.WeaponPrefabRef.Fire (Input.mousePosition);
+			controller.WeaponPrefabRef.Fire ();
 		
 			// Signal controller->Player Touch Began
 			bTouch = true;

@@ -118,7 +118,7 @@ public class FBConnect : MonoBehaviour
                 query2.FirstAsync().ContinueWith(key =>
                 {
                     _tempPurchasesOnUDID = key.Result;
-                    CopyPurchaseOnUDID = key.Result;
+                    foreach (string k in key.Result.Keys) CopyPurchaseOnUDID[k] = key.Result[k];
                     _tempCoins = _tempPurchasesOnUDID.Get<int>("COINS");
                     Debug.Log(_tempCoins);
 

@@ -5,7 +5,7 @@ public class Obstacles : MonoBehaviour
 {
 	public GameObject[] obstaclesModels;
 	
-	public ArrayList arCells;
+	public System.Collections.Generic.List<cCell> arCells;
 	
 	public Vector3[][] pickRandom = new Vector3[3][];
 	

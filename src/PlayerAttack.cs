@@ -67,7 +67,10 @@ public class PlayerAttack : MonoBehaviour
 		// it goes where the player tapped.
 		if (Physics.Raycast(muzzle.transform.position, rayPosition.direction, out hit, 1000f, bitMask))
 		{
-			if(hit.transform.gameObject.layer == 9)
+			RadioBarrelTrigger barrel = hit.transform.GetComponent<RadioBarrelTrigger>();
+			// A barrel's own box is on layer 9 too: it goes off first, so the blast finds only creeps.
+			if(barrel != null) { barrel.collider.enabled = false; barrel.Explode(bitMask); }
+			else if(hit.transform.gameObject.layer == 9)
 			{
 				Health ai = hit.transform.GetComponent<Health>();
 				ai.OnDamage(playerDamage);

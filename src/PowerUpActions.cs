@@ -10,6 +10,7 @@ public class PowerUpActions : MonoBehaviour {
 		
 		if(collider.CompareTag("Cart"))
 		{
+			if(this.tag != "ZombieHead") GameScore.collectibles++;
 			if (this.tag == "PowerUpBlades")
 			{
 				reference = collider.transform.parent.parent.gameObject.GetComponent<CharacterScript2>();

@@ -92,12 +92,20 @@ namespace UnityEngine
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
-					if (cols[i].transform.root != cols[j].transform.root && Overlap(cols[i], cols[j])) now.Add((cols[i], cols[j]));
+					if (cols[i].transform.root != cols[j].transform.root && (Body(cols[i]) != null || Body(cols[j]) != null) && Overlap(cols[i], cols[j])) now.Add((cols[i], cols[j]));
 			var before = touching;
 			touching = now;
 			foreach (var p in now) if (!before.Contains(p)) Send(p, "OnTriggerEnter");
 			foreach (var p in before)
 				if (!now.Contains(p) && p.Item1 && p.Item2 && cols.Contains(p.Item1) && cols.Contains(p.Item2)) Send(p, "OnTriggerExit");
+		}
+
+		// As in Unity, a pair only reports triggers when one of the two has a rigidbody (on itself or a parent).
+		static Rigidbody Body (Collider c)
+		{
+			for (Transform t = c.transform; t != null; t = t.parent)
+				if (t.GetComponent<Rigidbody>() is Rigidbody rb) return rb;
+			return null;
 		}
 
 		static void Send ((Collider, Collider) p, string message)
@@ -110,8 +118,8 @@ namespace UnityEngine
 		{
 			if (!self || !other || !self.gameObject.activeInHierarchy) return;
 			self.gameObject.SendMessage(message, other);
-			for (Transform t = self.transform.parent; t != null; t = t.parent)
-				if (t.GetComponent<Rigidbody>() != null) { if (t.gameObject.activeInHierarchy) t.gameObject.SendMessage(message, other); break; }
+			Rigidbody rb = Body(self);
+			if (rb != null && rb.gameObject != self.gameObject) rb.gameObject.SendMessage(message, other);
 		}
 
 		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask)

@@ -103,9 +103,14 @@ namespace UnityEngine
 
 	public static class GUI
 	{
+		// The buttons drawn by the last frame's OnGUI, with that frame, so that the host can show the screen.
+		public static readonly List<(int frame, Rect position, string text)> Drawn = new List<(int, Rect, string)>();
+
 		// True when the tap of this frame lands in the rect (GUI space: y down from the top).
 		public static bool Button (Rect position, GUIContent content)
 		{
+			Drawn.RemoveAll(d => d.frame != EngineHost.FrameCount);
+			Drawn.Add((EngineHost.FrameCount, position, content.text));
 			Vector3 m = Input.mousePosition;
 			return Input.mouseDown && position.Contains(new Vector2(m.x, Screen.height - m.y));
 		}

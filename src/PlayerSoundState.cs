@@ -1,0 +1,8 @@
+public enum PlayerSoundState
+{
+	Idle,
+	GunFire,
+	Dead,
+	CoinPickup,
+	Explosion
+}

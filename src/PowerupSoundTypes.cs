@@ -1,0 +1,9 @@
+public enum PowerupSoundTypes
+{
+	None,
+	Health,
+	SpeedMoves,
+	ContinueKey,
+	BladesOfGlory,
+	SharkCage
+}

@@ -1,0 +1,6 @@
+public enum PowerupsTypes
+{
+	Health,
+	SpeedMoves,
+	Cage
+}
