@@ -82,8 +82,8 @@ public class Commands
 		foreach (GameObject go in EngineHost.Objects)
 		{
 			string path = Path(go);
-			if ((path == name || path.EndsWith("/" + name)) && go.activeInHierarchy && !OffScreen(go)
-				&& go.GetComponent<Collider>() != null && go.GetComponent<Collider>().enabled)
+			Collider collider = go.GetComponent<Collider>();
+			if ((path == name || path.EndsWith("/" + name)) && go.activeInHierarchy && !OffScreen(go) && collider != null && collider.enabled)
 				return go;
 		}
 		return null;
@@ -113,7 +113,9 @@ public class Commands
 				continue;
 			if (go.GetComponent<CharacterScript2>() != null)
 				cart = go.GetComponent<CharacterScript2>();
-			if ((go.layer == 9 || go.GetComponent<ObstacleScript>() != null) && cam != null && go.GetComponent<BoxCollider>() is BoxCollider box && box.enabled && !(go.GetComponent<Health>() is Health h && h.dead))
+			BoxCollider box = go.GetComponent<BoxCollider>();
+			bool shown = go.layer == 9 || go.GetComponent<ObstacleScript>() != null;		// what the gun hits, what kills
+			if (shown && cam != null && box != null && box.enabled && !(go.GetComponent<Health>() is Health h && h.dead))
 				lines.Add(OnScreen(cam, go.transform.position + go.transform.rotation * box.center, go.name));
 			if (OffScreen(go))
 				continue;

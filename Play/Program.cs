@@ -9,6 +9,7 @@ public static class Program
 	{
 		Scenes.Register();
 		Application.LoadLevel(Scenes.Launcher);
+		EngineHost.Step();
 		Commands commands = new Commands();
 		string line;
 		while ((line = Console.ReadLine()) != null && commands.Run(line, Console.Out)) { }

@@ -17,6 +17,7 @@ partial class Sd2
 		cart = Add<CharacterScript2>(root);
 		CharacterMovement motor = Add<CharacterMovement>(root);
 		motor.takeAccelerometerInput = true;
+		motor.SpeedHoriz = 1f;
 		ModeSpeedMoves speedMoves = Add<ModeSpeedMoves>(root);
 		speedMoves.enabled = false;
 		speedMoves.motor = motor;

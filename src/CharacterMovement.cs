@@ -418,6 +418,7 @@ public class CharacterMovement : Motor
 		
 			// Signal controller->Player Touch Began
 			bTouch = true;
+			swipeStart = Input.mousePosition;
 		}
 
 
@@ -425,6 +426,7 @@ public class CharacterMovement : Motor
 		if( Input.GetMouseButtonUp(0) )
 		{
 			bTouch = false;
+			swipeEnd = Input.mousePosition; StartCoroutine(CheckSwiping());
 		}
 
 		// Tilt and arrow keys are ignored while StaticVariables.takeMotorInput is false. Arrow

@@ -34,7 +34,7 @@ public static class Spline {
 			Vector3 d = current - p[i];
 			float f = length > 0f ? Mathf.Clamp01(Vector3.Dot(d, seg) / (length * length)) : 0f;
 			float dist = (d - seg * f).magnitude;
-			if (dist < best) { best = dist; nearest = total + f * length; }
+			if (dist < best - 1e-4f) { best = dist; nearest = total + f * length; }
 			total += length;
 		}
 		if (total <= 0f) return current;
