@@ -22,7 +22,8 @@ public class CreepPhase : MonoBehaviour
 		{
 			Vector3[] lane;
 			do lane = lanes[Random.Range(0, 3)]; while (lane == null);
-			GameObject creep = (GameObject)Instantiate(creepPrefab, lane[Random.Range(0, 5)], Quaternion.identity);
+			// The first or last waypoint, clear of the obstacles on waypoints 1 to 3
+			GameObject creep = (GameObject)Instantiate(creepPrefab, lane[Random.Range(0, 2) * 4], Quaternion.identity);
 			cell.creepsOnIndividualCell.Add(creep);
 			creepCount++;
 			GameScore.zombieSpawned++;
