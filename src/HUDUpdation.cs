@@ -26,6 +26,7 @@ public class HUDUpdation : MonoBehaviour
 	{
 		damageHit = false;
 		bShowSpeedProgressSlider = false;
+		fModeTimeHUD = fSpeedMovesTimeHUD = 0f;
 		lastHealth = playerHealth.health;
 	}
 
@@ -37,7 +38,7 @@ public class HUDUpdation : MonoBehaviour
 
 		// The slider empties as the speed moves run out, e.g. 0.25 after 9 s of 12.
 		speedProgressSlider.gameObject.SetActive(bShowSpeedProgressSlider);
-		if (bShowSpeedProgressSlider)
+		if (bShowSpeedProgressSlider && fSpeedMovesTimeHUD > 0f)
 			speedProgressSlider.sliderValue = 1.0f - fModeTimeHUD / fSpeedMovesTimeHUD;
 
 		if (playerHealth.health < lastHealth && !damageHit)
