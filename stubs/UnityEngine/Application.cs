@@ -56,8 +56,8 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ScreenOrientation { Portrait, LandscapeLeft }
-	public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+	public enum ScreenOrientation { Portrait }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class Screen
 	{
@@ -86,7 +86,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log (object message) { Console.Error.WriteLine(message); }
-		public static void LogWarning (object message) { Console.Error.WriteLine(message); }
 		public static void LogError (object message) { EngineHost.Errors.Add(message + ""); Console.Error.WriteLine(message); }
 		public static void LogException (Exception exception) { LogError(exception); }
 	}

@@ -12,7 +12,7 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 	}
 
-	public enum KeyCode { None, LeftArrow, RightArrow, UpArrow, DownArrow, Escape, Space, Return }
+	public enum KeyCode { None, LeftArrow, RightArrow, Escape }
 
 	public static class Input
 	{

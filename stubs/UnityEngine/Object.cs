@@ -32,9 +32,7 @@ namespace UnityEngine
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
 			if (go != null) go.transform.root.gameObject.kept = true;
 		}
-		public static Object Instantiate (Object original) { return EngineHost.Clone(original, null, null); }
 		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation) { return EngineHost.Clone(original, position, rotation); }
-		public static T Instantiate<T> (T original) where T : Object { return (T)EngineHost.Clone(original, null, null); }
 		internal Object ShallowCopy () { return (Object)MemberwiseClone(); }
 	}
 
@@ -70,11 +68,6 @@ namespace UnityEngine
 		public T GetComponent<T> () where T : class
 		{
 			foreach (Component c in components) if (c is T t && !c.destroyed) return t;
-			return null;
-		}
-		public Component GetComponent (Type type)
-		{
-			foreach (Component c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
 			return null;
 		}
 		public T[] GetComponentsInChildren<T> () where T : class { return GetComponentsInChildren<T>(false); }
@@ -129,7 +122,6 @@ namespace UnityEngine
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T> () where T : class { return go.GetComponent<T>(); }
-		public Component GetComponent (Type type) { return go.GetComponent(type); }
 		public T[] GetComponentsInChildren<T> () where T : class { return go.GetComponentsInChildren<T>(); }
 		public bool CompareTag (string t) { return go.tag == t; }
 		public void SendMessage (string methodName) { go.SendMessage(methodName, null); }
@@ -170,12 +162,10 @@ namespace UnityEngine
 		{
 			return EngineHost.StartCoroutine(this, (IEnumerator)EngineHost.Call(this, methodName, value, true));
 		}
-		public void StopAllCoroutines () { EngineHost.StopCoroutines(this); }
 		public void Invoke (string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating (string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke () { EngineHost.CancelInvoke(this, null); }
 		public void CancelInvoke (string methodName) { EngineHost.CancelInvoke(this, methodName); }
-		public static void print (object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }

@@ -35,12 +35,11 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1f;
 		public bool useGravity = true;
 		public bool isKinematic;
 		public void AddForce (Vector3 force, ForceMode mode)
 		{
-			velocity += mode == ForceMode.Impulse ? force / mass : force * Time.deltaTime / mass;
+			velocity += mode == ForceMode.Impulse ? force : force * Time.deltaTime;
 		}
 	}
 

@@ -48,7 +48,7 @@ namespace UnityEngine
 	{
 		public int width, height;
 	}
-	public enum TextureFormat { RGB24, ARGB32 }
+	public enum TextureFormat { RGB24 }
 	public class Texture2D : Texture
 	{
 		byte[] pixels;
