@@ -62,7 +62,6 @@ namespace UnityEngine
 		// ---- scenes and world ----
 		public static void RegisterScene (string name, Action build) { scenes[name] = build; }
 		public static IEnumerable<GameObject> Objects { get { return all.Where(g => !g.destroyed).ToArray(); } }
-		internal static bool HasScene (string name) { return scenes.ContainsKey(name); }
 
 		internal static void Register (GameObject go) { all.Add(go); }
 

@@ -39,7 +39,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool active = true, kept, prefab, awakePending;
+		internal bool active = true, kept, prefab;
 		public string tag = "Untagged";
 		public int layer;
 

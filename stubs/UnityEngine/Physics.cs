@@ -71,9 +71,8 @@ namespace UnityEngine
 			return list;
 		}
 
-		static bool Overlap (Collider a, Collider b)
+		static bool Overlap (Vector3 amin, Vector3 amax, Vector3 bmin, Vector3 bmax)
 		{
-			a.Bounds(out Vector3 amin, out Vector3 amax); b.Bounds(out Vector3 bmin, out Vector3 bmax);
 			return amin.x <= bmax.x && amax.x >= bmin.x && amin.y <= bmax.y && amax.y >= bmin.y && amin.z <= bmax.z && amax.z >= bmin.z;
 		}
 
@@ -88,10 +87,14 @@ namespace UnityEngine
 					go.transform.position += rb.velocity * Time.deltaTime;
 				}
 			List<Collider> cols = Colliders(objects);
+			// Each box, root and body is worked out once a frame, not once a pair.
+			int n = cols.Count;
+			var min = new Vector3[n]; var max = new Vector3[n]; var root = new Transform[n]; var body = new bool[n];
+			for (int i = 0; i < n; i++) { cols[i].Bounds(out min[i], out max[i]); root[i] = cols[i].transform.root; body[i] = Body(cols[i]) != null; }
 			var now = new HashSet<(Collider, Collider)>();
-			for (int i = 0; i < cols.Count; i++)
-				for (int j = i + 1; j < cols.Count; j++)
-					if (cols[i].transform.root != cols[j].transform.root && (Body(cols[i]) != null || Body(cols[j]) != null) && Overlap(cols[i], cols[j])) now.Add((cols[i], cols[j]));
+			for (int i = 0; i < n; i++)
+				for (int j = i + 1; j < n; j++)
+					if (root[i] != root[j] && (body[i] || body[j]) && Overlap(min[i], max[i], min[j], max[j])) now.Add((cols[i], cols[j]));
 			var before = touching;
 			touching = now;
 			foreach (var p in now) if (!before.Contains(p)) Send(p, "OnTriggerEnter");

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
 	public sealed class Transform : Component, IEnumerable
 	{
 		internal Transform parentT;
@@ -69,18 +67,8 @@ namespace UnityEngine
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		internal Vector3 Scale { get { return lossyScale; } }
 
-		public void Translate (Vector3 translation) { Translate(translation, Space.Self); }
-		public void Translate (Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.Self ? rotation * translation : translation;
-		}
-		public void Rotate (Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-		public void Rotate (Vector3 eulerAngles, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulerAngles);
-			if (relativeTo == Space.Self) localRotation = localRotation * q;
-			else rotation = q * rotation;
-		}
+		public void Translate (Vector3 translation) { position += rotation * translation; }
+		public void Rotate (Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
 		public void RotateAround (Vector3 point, Vector3 axis, float angle)
 		{
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
