@@ -322,7 +322,7 @@ public class Achievements : MonoBehaviour {
 		
 		// The window passes only if every zombie spawned in it was also killed in it, e.g. 7
 		// spawned and 7 killed.
-		if( GameScore.distanceTravelled - distanceTravelledCur >= Achs[0].distance && GameScore.zombieSpawned - zombieSpawnedCur == (GameScore.zombieKilled - zombieKilledCur))
+		if( GameScore.distanceTravelled - distanceTravelledCur >= Achs[4].distance && GameScore.zombieSpawned - zombieSpawnedCur == (GameScore.zombieKilled - zombieKilledCur))
 		{
 			GameScore.playerAchs.bAch5 = true;
 			PlayerPrefs.SetInt("Player_Ach5",1);
@@ -414,8 +414,11 @@ public class Achievements : MonoBehaviour {
 		int hitsCur = GameScore.hits;
 		int collectiblesCur = GameScore.collectibles;
 		
-		// No waiting loop here, so this is judged in the same frame it starts, when the distance
-		// delta is still 0.
+		while(GameScore.distanceTravelled - distanceTravelledCur < Achs[7].distance)
+		{
+			yield return null;
+		}
+
 		if(GameScore.collectibles - collectiblesCur == GameScore.collectiblesSpawned - (collectiblesSpawnedCur) 
 		   && GameScore.distanceTravelled - distanceTravelledCur == Achs[7].distance)
 		{

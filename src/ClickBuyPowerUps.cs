@@ -33,6 +33,7 @@ public class ClickBuyPowerUps : MonoBehaviour {
                 PowerUpQuantity.text = PlayerPrefs.GetInt(PowerupPrefName,0).ToString();
                 updateCoins.setCoins();
                 PlayerPrefs.SetInt("Sealed",0);
+                PlayerPrefs.SetInt("Posted",0);
             } else {
                 messageBoxPanel.GetComponent<MessagePanelController>().ShowMessageBox("Oops! Do not have enough coins.");
             }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Buys a gun once with coins. Same flow as ClickBuyBeds, plus the Sealed reset and a z shift for
+/// Buys a gun once with coins. Same flow as ClickBuyBeds, plus the Sealed and Posted reset and a z shift for
 /// owned guns.
 /// </summary>
 public class ClickBuyWeapons : MonoBehaviour {
@@ -41,8 +41,9 @@ public class ClickBuyWeapons : MonoBehaviour {
                 PlayerPrefs.SetInt("C_COINS", _tempCoins - PriceInCoins);
                 PlayerPrefs.SetInt(GunPrefName, 1);
                 updateCoins.setCoins();
-                // Sealed is set to 0 on every gun purchase, as ClickBuyPowerUps also does.
+                // Sealed and Posted are set to 0 on every gun purchase, as ClickBuyPowerUps also does.
                 PlayerPrefs.SetInt("Sealed", 0);
+                PlayerPrefs.SetInt("Posted", 0);
                 btnTexture.mainTexture = purchasedTexture;
                 gameObject.GetComponent<BoxCollider>().enabled = false;
             } else {

@@ -9,11 +9,11 @@ public class ClickFriendsBtn : MonoBehaviour {
 
     void OnClick()
     {
-        // Nothing happens if FB_ID was never saved.
-        if (PlayerPrefs.HasKey("FB_ID")) {
-            // A positive FB_ID opens the profile window; zero or below opens the friends menu.
+        // Nothing happens if FB_ID_EXIST was never saved.
+        if (PlayerPrefs.HasKey("FB_ID_EXIST")) {
+            // A positive FB_ID_EXIST opens the profile window; zero or below opens the friends menu.
             // Both slide in over 0.2 seconds.
-            if (PlayerPrefs.GetInt("FB_ID") > 0) {
+            if (PlayerPrefs.GetInt("FB_ID_EXIST") > 0) {
                 TweenTransform.Begin(transform.parent.gameObject, 0.2f, newTransform);
                 TweenTransform.Begin(fbProfileWindowRef, 0.2f, masterTransform);
                 fbProfileWindowRef.SetActive(true);

@@ -65,11 +65,15 @@ public class CloudTests
 	}
 
 	[Fact]
-	public void DeathPostsTheSavedGameToItsRow ()
+	public void APurchaseIsKeptAtTheNextLaunchAndTheNextDeathPostsIt ()
 	{
 		using var h = LaunchAs(null, null, "C_COINS", 300);
 		h.Do("click StoreBtn", "click PowerupsTab", "click Health", "click BackBtn");
-		Assert.Equal(0, P("Sealed"));
+		Assert.Equal((0, 0), (P("Sealed"), P("Posted")));
+		h.Relaunch();
+		h.Do("tap 240 415", "frames 5");
+		Assert.Equal((200, 1), (P("C_COINS"), P("C_HEALTH")));
+		Assert.Equal(0, Int(Assert.Single(Rows(h)), "HEALTH"));
 		PlayToDeath(h);
 		JsonElement row = Assert.Single(Rows(h));
 		Assert.Equal((P("C_COINS"), 1, P("C_HIGHSCORE")), (Int(row, "COINS"), Int(row, "HEALTH"), Int(row, "HIGHSCORE")));

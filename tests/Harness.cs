@@ -21,6 +21,15 @@ public class Harness : IDisposable
 		Application.LoadLevel(Scenes.Launcher);
 	}
 
+	// The game's Quit, then a new start of Play on the same data folder.
+	public void Relaunch ()
+	{
+		Application.Quit();
+		EngineHost.Reset();
+		Scenes.Register();
+		Application.LoadLevel(Scenes.Launcher);
+	}
+
 	// Runs typed commands as the start does and returns what they printed.
 	public string Do (params string[] lines)
 	{

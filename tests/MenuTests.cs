@@ -295,14 +295,14 @@ public class MenuTests
 		Assert.False(Active("RedeemPopup"));
 	}
 
+	// Friends opens the profile window once Facebook is connected, and nothing before.
 	[Theory]
-	[InlineData(7, "FBProfileWindow")]
-	[InlineData(0, "FriendsMenu")]
+	[InlineData("1234,Ann", "FBProfileWindow")]
 	[InlineData(null, null)]
-	public void FriendsSlidesInTheWindowTheFacebookIdPicks (int? fbId, string window)
+	public void FriendsSlidesInTheProfileWindowAfterAFacebookConnect (string fbUser, string window)
 	{
-		using var h = Launch(fbId == null ? new object[0] : new object[] { "FB_ID", fbId.Value });
-		h.Do("click FriendsBtn", "frames 2");
+		using var h = LaunchAs(fbUser, null);
+		h.Do("click FacebookBtn", "frames 5", "click FriendsBtn", "frames 2");
 		if (window == null)
 		{
 			Assert.Contains("MainMenu/MainMenuWindow/FriendsBtn", h.Show());

@@ -128,9 +128,7 @@ public class ZombieTests
 		Assert.DoesNotContain("HUD/AchievementPanel", h.Show());
 		Assert.True(Die(h, cart));
 		h.Do("click MainMenuBtn", "frames 1");
-		EngineHost.Reset();
-		Scenes.Register();
-		Application.LoadLevel(Scenes.Launcher);
+		h.Relaunch();
 		h.Do("tap 240 415", "frames 2", "click AchievementsBtn", "frames 1");
 		s = h.Show();
 		Assert.DoesNotContain("Grid/First Kill/Locked", s);
