@@ -136,6 +136,46 @@ public class ZombieTests
 		Assert.Equal(9, GameScore.Multiplier);
 	}
 
+	// After a bite, Creep Show wants every zombie spawned over 50 distance killed; after a kill, Thief wants every
+	// power-up spawned over 100 distance picked up.
+	[Theory]
+	[InlineData("Creep Show", 50)]
+	[InlineData("Thief", 100)]
+	public void AWindowWithNothingMissedEarnsItsAchievement (string name, int window)
+	{
+		using var h = new Harness();
+		bool creeps = name == "Creep Show";
+		PlayerPrefs.SetInt("Player_Ach2", 1);		// Rookie, earned before: else it ends with Creep Show and takes the panel
+		CharacterScript2 cart = Play(h, !creeps);
+		if (creeps)
+		{
+			cart.nCurPhase = 2;
+			Assert.True(Ride(h, cart, 600, () => GameScore.hits > 0));
+			cart.healthRef.invincible = true;
+			h.Do("frames 1");
+		}
+		else
+		{
+			h.Do("frames 60");
+			Shoot(h, "Zombie(Clone)");
+		}
+		int start = GameScore.distanceTravelled;
+		GameObject p = null;
+		Assert.True(Ride(h, cart, 1200, () =>
+		{
+			// the farthest zombie seen: the shot starts at the muzzle, and misses those close by
+			string far = h.Show().Split('\n').Where(l => l.StartsWith("seen Zombie(Clone) at ")).OrderBy(l => -int.Parse(l.Split(' ').Last())).FirstOrDefault();
+			if (creeps && far != null)
+				h.Do("tap " + far.Substring(22));
+			if (p && p.transform.position.z < cart.transform.position.z - 0.5f)
+				p = null;
+			return creeps ? GameScore.playerAchs.bAch5 : GameScore.playerAchs.bAch8;
+		}, creeps ? null : () => p = p ? p : Ahead(cart, c => c.powerUpOnThisCell)));
+		Assert.Equal(start + window, GameScore.distanceTravelled);
+		Assert.Contains("HUD/AchievementPanel/Name label \"" + name + "\"", h.Show());
+		Assert.Equal(1, PlayerPrefs.GetInt(creeps ? "Player_Ach5" : "Player_Ach8"));
+	}
+
 	static string[] Sounds ()
 	{
 		return GameObject.Find("SoundManager").GetComponentsInChildren<AudioSource>().Where(a => a.isPlaying).Select(a => a.clip.name + (a.loop ? " loop" : "")).ToArray();
