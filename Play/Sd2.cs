@@ -30,7 +30,7 @@ partial class Sd2
 		BuildHUD();
 		BuildGameOver();
 		BuildCart();
-		continueKey.centralObject = cart;
+		continueKey.centralObject = gameOver.controller = cart;
 
 		cutscene.mainMenuWindow = mainWindow;
 		cutscene.startCutScene = startCutScene;

@@ -67,10 +67,11 @@ public class CharacterScript2 : MonoBehaviour
 			AddCell();
 	}
 
-	// Keeps one cell behind the current one and nCellsAhead cells' length ahead of the motor.
+	// Keeps one cell and a second's ride behind the current one, so that a door's timer ends before its cell
+	// goes, and nCellsAhead cells' length ahead of the motor.
 	void Update ()
 	{
-		while (aCells[2].fMagDistance <= motor.fCDistance)
+		while (aCells[2].fMagDistance + motor.SpeedFwd <= motor.fCDistance)
 			RemoveCell();
 		while (aCells[aCells.Count - 1].fMagDistance < motor.fCDistance + nCellsAhead * fCellLength)
 			AddCell();
@@ -176,6 +177,19 @@ public class CharacterScript2 : MonoBehaviour
 	static Vector3[] Lane (cCell cell, int nLane)
 	{
 		return nLane < 0 ? cell.fixedWaypointsL : nLane > 0 ? cell.fixedWaypointsR : cell.fixedWaypoints;
+	}
+
+	// A run continued in a lane the next cell lacks steps to the nearest lane it has, as CharacterMovement's lane change does.
+	public void StepToOpenLane ()
+	{
+		if (motor.nextPlatform == null || Lane(motor.nextPlatform, motor.nDirIdx) != null)
+			return;
+		int nLane = Lane(motor.nextPlatform, 0) != null ? 0 : Lane(motor.nextPlatform, -1) != null ? -1 : 1;
+		motor.pRotY = Quaternion.AngleAxis(nLane < motor.nDirIdx ? -2.0f : 2.0f, Vector3.up);
+		motor.nDirIdx = nLane;
+		motor.currentWaypoints = nLane < 0 ? motor.limitedWaypointsL : nLane > 0 ? motor.limitedWaypointsR : motor.limitedWaypoints;
+		motor.swipeP = new Vector3(motor.currentWaypoints[motor.curWayPIdx].x, transform.position.y, transform.position.z);
+		motor.bHoriz = true;
 	}
 
 	void RemoveCell ()

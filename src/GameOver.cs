@@ -9,6 +9,7 @@ public class GameOver : MonoBehaviour
 	public GameObject continueDialog;		// Holds the continue key button; hides itself after 3 s unless clicked
 	public CaptureScreenshot screenshot;
 	public Post2Server poster;
+	public CharacterScript2 controller;
 
 	public void EnableGameOver ()
 	{
@@ -26,6 +27,7 @@ public class GameOver : MonoBehaviour
 	public void DisableGameOver ()
 	{
 		gameOverMenu.SetActive(false);
+		controller.StepToOpenLane();
 		SoundManager.bgmCurrState = BGMSoundTypes.InGame;
 		SoundManager.bPlaySoundOnce = false;
 	}

@@ -263,6 +263,28 @@ public class RunTests
 		Assert.DoesNotContain("ContinueKeyBtn", h.Show());
 	}
 
+	// Dead at the wall where its lane ends, a continued cart steps to a lane the track has and rides on its cells.
+	[Fact]
+	public void AContinueAtALaneEndRidesOnInALaneTheTrackHas ()
+	{
+		using var h = new Harness();
+		CharacterScript2 cart = Play(h, false, ("C_KEY", 1));
+		h.Do("key LeftArrow");
+		Assert.True(Die(h, cart));
+		Motor m = cart.motor;
+		Assert.False(Has(m.nextPlatform, -1));
+		h.Do("click ContinueKeyBtn", "frames 182");
+		float d = m.fCDistance, z = cart.transform.position.z;
+		h.Do("frames 45");
+		Assert.False(cart.healthRef.dead);
+		Assert.True(Has(m.curPlatform, m.nDirIdx));
+		Assert.Equal(m.nDirIdx, cart.transform.position.x, 2);
+		float dz = cart.transform.position.z - z;
+		Assert.InRange(dz, 5f, 9f);
+		Assert.InRange(m.fCDistance - d - dz, -0.5f, 0.5f);
+		Assert.InRange(cart.transform.position.z - m.curPlatform.vPos.z, -2.5f, 2.5f);
+	}
+
 	// Clicked with no key, the buy-key window opens and the dialog stays; left alone, it hides after 3 s.
 	[Theory]
 	[InlineData(true)]
@@ -385,6 +407,7 @@ public class RunTests
 		Assert.True(cart.motor.enabled);
 		Assert.True(cart.motor.fCDistance > d);
 		Assert.DoesNotContain("SpeedMovesSlider", h.Show());
+		Assert.Empty(EngineHost.Errors);		// the doors passed at speed closed
 	}
 
 	[Fact]
