@@ -15,8 +15,8 @@ using Object = UnityEngine.Object;
 //   tilt X Y Z    set the accelerometer (it stays set), one frame
 //   swipe DX      drag from the screen centre DX pixels sideways (two frames)
 //   show          print the screen: the GUI buttons (where to tap them), each on-screen UI object with
-//                 its label text, texture and slider, where zombies, barrels and obstacles are seen (tap
-//                 there to shoot), and while a run is on the cart's lane, distance, speed, health and
+//                 its label text, texture and slider, where zombies, barrels, obstacles, coins and
+//                 power-ups are seen (tap there to shoot), each sound playing, and while a run is on the cart's lane, distance, speed, health and
 //                 the lanes (L M R) of its cell and the next three
 //   quit          end
 public class Commands
@@ -114,9 +114,14 @@ public class Commands
 			if (go.GetComponent<CharacterScript2>() != null)
 				cart = go.GetComponent<CharacterScript2>();
 			BoxCollider box = go.GetComponent<BoxCollider>();
-			bool shown = go.layer == 9 || go.GetComponent<ObstacleScript>() != null;		// what the gun hits, what kills
+			bool shown = go.layer == 9 || go.GetComponent<ObstacleScript>() != null		// what the gun hits, what kills,
+				|| go.GetComponent<RotatingCoin>() != null || go.GetComponent<PowerUpActions>() != null;	// what is picked up
 			if (shown && cam != null && box != null && box.enabled && !(go.GetComponent<Health>() is Health h && h.dead))
 				lines.Add(OnScreen(cam, go.transform.position + go.transform.rotation * box.center, go.name));
+			if (go.transform.parent == null)
+				foreach (AudioSource a in go.GetComponentsInChildren<AudioSource>())
+					if (a.isPlaying)
+						lines.Add("sound " + a.clip.name);
 			if (OffScreen(go))
 				continue;
 			string s = "";

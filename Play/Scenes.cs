@@ -19,6 +19,7 @@ public static class Scenes
 	{
 		Cam(Obj("Main Camera", null), "MainCamera");
 		Add<GUIManager>(Obj("GUIManager", null));
+		Add<CalcFPS>(Obj("CalcFPS", null));
 	}
 
 	// Helpers the builders share: objects, components, widgets and inspector-style wiring.

@@ -38,6 +38,7 @@ partial class Sd2
 		coins = Add<SetCoinStats>(Obj("CoinStats", ui));
 		coins.powerUppref = "C_COINS";
 		menu.label = loading = Label(ui, "Loading", "Loading...").gameObject;
+		Add<RotateUI>(loading);
 		loading.SetActive(false);
 
 		messageBox = Obj("MessageBox", ui);
@@ -49,7 +50,6 @@ partial class Sd2
 		Label(messageBox, "ItemDescription", "");
 
 		mainWindow = menu.buttons = Obj("MainMenuWindow", ui);
-		CoinLabel(mainWindow);
 		Button<ClickPlay>(mainWindow, "PlayBtn").cutsceneManagerRef = cutscene;
 		Button<ClickQuit>(mainWindow, "QuitBtn");
 

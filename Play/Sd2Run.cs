@@ -117,6 +117,7 @@ partial class Sd2
 		GameObject go = Mesh(name, null);
 		go.tag = tag;
 		Add<PowerUpActions>(go);
+		if (tag == "ZombieHead") Add<RotateACW>(go); else Add<RotateCW>(go);
 		Box(go, new Vector3(0.5f, 0.5f, 0.5f));
 		return EngineHost.MakePrefab(go);
 	}
@@ -140,6 +141,7 @@ partial class Sd2
 		GameObject popup = Mesh("CoinPopup", null);
 		Add<Rigidbody>(popup);
 		Add<CoinPopupScript>(popup);
+		Add<RendererFadingPopup>(popup);
 		GameObject go = Mesh("Coin", null);
 		RotatingCoin coin = Add<RotatingCoin>(go);
 		coin.coinPopup = EngineHost.MakePrefab(popup);

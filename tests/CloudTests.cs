@@ -26,7 +26,7 @@ public class CloudTests
 		Assert.Equal((3100, 1, "1234", "Ann"), (P("C_COINS"), P("FB_ID_EXIST"), PlayerPrefs.GetString("C_UNIQUEID"), PlayerPrefs.GetString("C_NAME")));
 		Assert.Equal("Ann", Text("ProfileName"));
 		string screen = h.Show();
-		Assert.Contains("MainMenu/MainMenuWindow/Coins label \"3100\"", screen);
+		Assert.Equal("3100", Text("ProfileWindow/Coins"));
 		Assert.DoesNotContain("FacebookPopup", screen);
 		Assert.DoesNotContain("Loading", screen);
 		JsonElement row = Assert.Single(Rows(h));

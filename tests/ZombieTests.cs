@@ -176,9 +176,10 @@ public class ZombieTests
 		Assert.Equal(1, PlayerPrefs.GetInt(creeps ? "Player_Ach5" : "Player_Ach8"));
 	}
 
-	static string[] Sounds ()
+	// What show lists as playing.
+	static string[] Sounds (Harness h)
 	{
-		return GameObject.Find("SoundManager").GetComponentsInChildren<AudioSource>().Where(a => a.isPlaying).Select(a => a.clip.name + (a.loop ? " loop" : "")).ToArray();
+		return h.Show().Split('\n').Where(l => l.StartsWith("sound ")).Select(l => l.Substring(6)).ToArray();
 	}
 
 	[Fact]
@@ -186,14 +187,14 @@ public class ZombieTests
 	{
 		using var h = new Harness();
 		h.Do("tap 240 415", "frames 2");
-		Assert.Equal(new[] { "OpeningBGM loop" }, Sounds());
+		Assert.Equal(new[] { "OpeningBGM" }, Sounds(h));
 		h.Do("click PlayBtn", "frames 1");
-		Assert.Equal(new[] { "Dialog4", "InGameBGM loop" }, Sounds().OrderBy(n => n));
+		Assert.Equal(new[] { "Dialog4", "InGameBGM" }, Sounds(h).OrderBy(n => n));
 		h.Do("frames 60");
 		Shoot(h, "Zombie(Clone)");
-		Assert.Subset(Sounds().ToHashSet(), new[] { "Zombie1", "Player0" }.ToHashSet());
+		Assert.Subset(Sounds(h).ToHashSet(), new[] { "Zombie1", "Player0" }.ToHashSet());
 		Assert.True(Die(h, GameObject.Find("Cart").GetComponent<CharacterScript2>()));
 		h.Do("frames 1");
-		Assert.Subset(Sounds().ToHashSet(), new[] { "Dialog10", "GameOverBGMFinal" }.ToHashSet());
+		Assert.Subset(Sounds(h).ToHashSet(), new[] { "Dialog10", "GameOverBGMFinal" }.ToHashSet());
 	}
 }
