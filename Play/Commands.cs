@@ -16,8 +16,8 @@ using Object = UnityEngine.Object;
 //   swipe DX      drag from the screen centre DX pixels sideways (two frames)
 //   show          print the screen: the GUI buttons (where to tap them), each on-screen UI object with
 //                 its label text, texture and slider, where zombies, barrels, obstacles, coins and
-//                 power-ups are seen (tap there to shoot), each sound playing, and while a run is on the cart's lane, distance, speed, health and
-//                 the lanes (L M R) of its cell and the next three
+//                 power-ups are seen (tap there to shoot), each sound playing, and while a run is on the
+//                 cart's lane, distance, speed, health and the lanes (L M R) of its cell and the next three
 //   quit          end
 public class Commands
 {

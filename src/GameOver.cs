@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows the game-over menu at a death, with its continue dialog, and hides it for a continued run.
+/// Shows the game-over menu at a death, with its continue dialog, and hides it for a continued run, which
+/// goes on in a lane the track has.
 /// </summary>
 public class GameOver : MonoBehaviour
 {
