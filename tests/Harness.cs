@@ -16,15 +16,18 @@ public class Harness : IDisposable
 		Environment.SetEnvironmentVariable("GAME_DATA", data);
 		Environment.SetEnvironmentVariable("GAME_FB_USER", fbUser);
 		Environment.SetEnvironmentVariable("GAME_PING_MAP", pingMap);
-		EngineHost.Reset();
-		Scenes.Register();
-		Application.LoadLevel(Scenes.Launcher);
+		Start();
 	}
 
 	// The game's Quit, then a new start of Play on the same data folder.
 	public void Relaunch ()
 	{
 		Application.Quit();
+		Start();
+	}
+
+	static void Start ()
+	{
 		EngineHost.Reset();
 		Scenes.Register();
 		Application.LoadLevel(Scenes.Launcher);
