@@ -67,11 +67,10 @@ public class CharacterScript2 : MonoBehaviour
 			AddCell();
 	}
 
-	// Keeps one cell and a second's ride behind the current one, so that a door's timer ends before its cell
-	// goes, and nCellsAhead cells' length ahead of the motor.
+	// Keeps one cell behind the current one and nCellsAhead cells' length ahead of the motor.
 	void Update ()
 	{
-		while (aCells[2].fMagDistance + motor.SpeedFwd <= motor.fCDistance)
+		while (aCells[2].fMagDistance <= motor.fCDistance)
 			RemoveCell();
 		while (aCells[aCells.Count - 1].fMagDistance < motor.fCDistance + nCellsAhead * fCellLength)
 			AddCell();
@@ -179,7 +178,8 @@ public class CharacterScript2 : MonoBehaviour
 		return nLane < 0 ? cell.fixedWaypointsL : nLane > 0 ? cell.fixedWaypointsR : cell.fixedWaypoints;
 	}
 
-	// A run continued in a lane the next cell lacks steps to the nearest lane it has, as CharacterMovement's lane change does.
+	// A run continued in a lane the next cell lacks steps to the nearest lane it has, as CharacterMovement's lane change does,
+	// but at once: a glide at the walls' depth would run into the wall of a lane it crosses.
 	public void StepToOpenLane ()
 	{
 		if (motor.nextPlatform == null || Lane(motor.nextPlatform, motor.nDirIdx) != null)
@@ -189,6 +189,7 @@ public class CharacterScript2 : MonoBehaviour
 		motor.nDirIdx = nLane;
 		motor.currentWaypoints = nLane < 0 ? motor.limitedWaypointsL : nLane > 0 ? motor.limitedWaypointsR : motor.limitedWaypoints;
 		motor.swipeP = new Vector3(motor.currentWaypoints[motor.curWayPIdx].x, transform.position.y, transform.position.z);
+		transform.position = motor.swipeP;
 		motor.bHoriz = true;
 	}
 
@@ -200,7 +201,7 @@ public class CharacterScript2 : MonoBehaviour
 		DestroyAll(cell.coinsOnIndividualCell);
 		Destroy(cell.powerUpOnThisCell);
 		Destroy(cell.ZombieHeadOnThisCell);
-		Destroy(cell.obj);							// With its door, walls and PhaseNotifier
+		Destroy(cell.obj, cell.Door ? 0.9f : 0f);	// With its door, walls and PhaseNotifier; a door cell once AnimateDoors' 0.9 s close has run
 		aCells.RemoveAt(0);
 	}
 

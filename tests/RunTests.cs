@@ -268,7 +268,7 @@ public class RunTests
 	public void AContinueAtALaneEndRidesOnInALaneTheTrackHas ()
 	{
 		using var h = new Harness();
-		CharacterScript2 cart = Play(h, false, ("C_KEY", 1));
+		CharacterScript2 cart = Play(h, false, ("C_KEY", 2));
 		h.Do("key LeftArrow");
 		Assert.True(Die(h, cart));
 		Motor m = cart.motor;
@@ -283,6 +283,17 @@ public class RunTests
 		Assert.InRange(dz, 5f, 9f);
 		Assert.InRange(m.fCDistance - d - dz, -0.5f, 0.5f);
 		Assert.InRange(cart.transform.position.z - m.curPlatform.vPos.z, -2.5f, 2.5f);
+		// Two lanes away: from the left lane to a cell with the right lane alone, past the middle lane's wall.
+		Assert.True(Ride(h, cart, 300, () => Has(m.curPlatform, -1)));
+		h.Do("key LeftArrow");
+		Assert.True(Die(h, cart));
+		Assert.False(Has(m.nextPlatform, -1) || Has(m.nextPlatform, 0));
+		Vector3 p = cart.transform.position;
+		d = m.fCDistance;
+		h.Do("click ContinueKeyBtn", "frames 240");
+		Assert.False(cart.healthRef.dead);
+		Assert.Equal(1, m.nDirIdx);
+		Assert.InRange(m.fCDistance - d - new Vector3(0, cart.transform.position.y - p.y, cart.transform.position.z - p.z).magnitude, -0.5f, 0.5f);
 	}
 
 	// Clicked with no key, the buy-key window opens and the dialog stays; left alone, it hides after 3 s.
@@ -408,6 +419,22 @@ public class RunTests
 		Assert.True(cart.motor.fCDistance > d);
 		Assert.DoesNotContain("SpeedMovesSlider", h.Show());
 		Assert.Empty(EngineHost.Errors);		// the doors passed at speed closed
+	}
+
+	// A death soon after a door passed at speed: the door's close timer still finds its door.
+	[Fact]
+	public void ADeathJustPastADoorLetsTheDoorClose ()
+	{
+		using var h = new Harness();
+		CharacterScript2 cart = Play(h, true, ("C_SPEEDMOVE", 1));
+		h.Do("frames 30", "click PowerUpBtn", "click SpeedMovesPowerUp", "frames 120");
+		cCell door = cart.aCells.First(c => c.Door && c.fMagDistance > cart.motor.fCDistance + 5f);
+		Assert.True(Ride(h, cart, 600, () => cart.motor.fCDistance > door.fMagDistance + 2 * cart.fCellLength));
+		cart.healthRef.invincible = false;
+		cart.healthRef.OnDamage(cart.healthRef.health);
+		h.Do("frames 60");
+		Assert.True(cart.healthRef.dead);
+		Assert.Empty(EngineHost.Errors);
 	}
 
 	[Fact]
