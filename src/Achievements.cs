@@ -385,9 +385,9 @@ public class Achievements : MonoBehaviour {
 			yield return null;
 		}
 		
-		// Integer division: 5 spawned gives 2, so the whole-run collectible count must equal half
-		// the window's spawns, rounded down.
-		if(GameScore.collectibles == (GameScore.collectiblesSpawned - collectiblesSpawnedCur) /2 && GameScore.hits == 0)
+		// Integer division: 5 spawned gives 2, so the window's pickups must equal half the window's
+		// spawns, rounded down, with no hit taken in the window.
+		if(GameScore.collectibles - collectiblesCur == (GameScore.collectiblesSpawned - collectiblesSpawnedCur) /2 && GameScore.hits - hitsCur == 0)
 		{
 			GameScore.playerAchs.bAch7 = true;
 			PlayerPrefs.SetInt("Player_Ach7",1);

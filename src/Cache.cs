@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using Parse;
 using System;
+using System.Threading.Tasks;
 
 /// <summary>
 /// Runs the cloud sync once per install: "Sealed" is set after either branch, so later launches
@@ -25,9 +26,10 @@ public class Cache : MonoBehaviour {
 		// Looks up the row by the cached unique id, or the device id when none is stored yet.
 		ParseQuery<ParseObject> query = ParseObject.GetQuery("ZombieStats")
 			.WhereEqualTo("FBID",PlayerPrefs.GetString("C_UNIQUEID",SystemInfo.deviceUniqueIdentifier));
-			// ContinueWith runs this callback when the query completes, possibly off Unity's main
-			// thread, and the coroutine does not wait for it.
-			query.FirstAsync().ContinueWith(row => 
+			// The coroutine waits for the query, so this callback runs at once on Unity's main thread.
+			Task<ParseObject> lookup = query.FirstAsync();
+			while(!lookup.IsCompleted) yield return null;
+			lookup.ContinueWith(row => 
 		{
 			// Any exception, including no matching row, falls through to creating a new row from
 			// local values.
@@ -92,7 +94,7 @@ public class Cache : MonoBehaviour {
 				PlayerPrefs.SetInt("Sealed",1);
 	        }
        
-		});
+		}, TaskContinuationOptions.ExecuteSynchronously);
 		yield return null;
 	}
 }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Counts frames per one-second window of level time; survives scene loads, but timeSinceLevelLoad
-/// resets on each load.
+/// Counts frames per one-second window of real time; survives scene loads, and the real time runs on
+/// across them.
 /// </summary>
 public class CalcFPS : MonoBehaviour {
 
@@ -13,17 +13,17 @@ public class CalcFPS : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start() {
-		timeA = Time.timeSinceLevelLoad;
+		timeA = Time.realtimeSinceStartup;
 		DontDestroyOnLoad(this);
 	}
 	
 	void Update() {
-		if (Time.timeSinceLevelLoad - timeA <= 1) {
+		if (Time.realtimeSinceStartup - timeA <= 1) {
 			fps++;
 		} else {
 			// Adds one because the frame that closes the window is not counted in fps.
 			lastFPS = fps + 1;
-			timeA = Time.timeSinceLevelLoad;
+			timeA = Time.realtimeSinceStartup;
 			fps = 0;
 		}
 	}

@@ -26,7 +26,7 @@ public class CaptureScreenshot : MonoBehaviour {
 		byte[] bytes = tex.EncodeToPNG();
 		Destroy(tex);
 		// Each capture overwrites the same file.
-		File.WriteAllBytes(Application.dataPath + "//Dead.png", bytes);
+		File.WriteAllBytes(Application.persistentDataPath + "//Dead.png", bytes);
 	
 	}
 }

@@ -48,6 +48,11 @@ public class CharacterHealth : MonoBehaviour
 	/// <param name="amount">Amount.</param>
 	public void OnDamage( int amount )
 	{
+		// A dead player takes no more hits, so the coins, the game over and the speed kept for a
+		// continue happen once a death.
+		if(dead)
+			return;
+
 		// This is set before the invincible and negative checks, so every call refreshes it.
 		// DeathDelay sets it again just before zeroing the speed.
 		__orignalSpeed = main.motor.SpeedFwd;

@@ -379,7 +379,8 @@ public class CharacterMovement : Motor
 		//on the previous and next coordinates for player
 		int nIdx = 0;
 		// Assumes waypoint z rises with index. It picks the segment that starts behind the player
-		// and ends ahead; if none matches, curWayP keeps its previous value.
+		// and ends ahead; if none matches, curWayP keeps its previous value unless the player has
+		// just left the last segment (the wrap below).
 		for(nIdx = 0; nIdx<9; nIdx++)
 		{
 			if(currentWaypoints[nIdx].z - transform.position.z < 0.0f)
@@ -401,8 +402,8 @@ public class CharacterMovement : Motor
 			}
 		}
 
-		//When its in the middle of waypoints and points is not nine
-		if (nIdx == 8 && curWayPIdx != 8)
+		//When no segment holds the player and it was last in segment eight, wrap to nine
+		if (nIdx == 9 && curWayPIdx == 8)
 		{
 			curWayPIdx = 9;
 			curWayP = currentWaypoints[9];

@@ -17,13 +17,14 @@ public class MessagePanelController : MonoBehaviour {
 	
 	/// <summary>
 	/// Slides the panel in to show the message, then slides it back out after two seconds; a second
-	/// call before then starts another timer, so the earlier one still raises the panel early.
+	/// call before then restarts the timer, so the panel stays two seconds after the last message.
 	/// </summary>
 	public void ShowMessageBox(string message) { UILabel messageLabel = transform.FindChild ("ItemDescription").gameObject.GetComponent<UILabel> ();
 		messageLabel.text = message;
 		
 		MoveDown ();
 		
+		StopCoroutine("DelayRoutine");
 		StartCoroutine("DelayRoutine");
 	}
 	

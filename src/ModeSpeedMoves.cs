@@ -20,7 +20,7 @@ public class ModeSpeedMoves : Motor {
 	
 	bool valueShifted;
 	
-	bool blinkbed = true; 
+	bool blinkbed = false; 
 	
 	/// <summary>
 	/// Zero marks "mode not started"; Update treats a zero start time as the first frame of the
@@ -119,9 +119,9 @@ public class ModeSpeedMoves : Motor {
 			blinkbed = false;
 		}
 		
-		// Blinking starts at half the mode time. This runs every frame past that point, so a new
-		// BlinkingSequence starts each frame; they all stop once blinkbed goes false.
-		if (fModeTime >= fSpeedMovesTime - fSpeedMovesTime / 2.0f) {
+		// Blinking starts once at half the mode time; its BlinkingSequence stops once blinkbed goes
+		// false.
+		if (!blinkbed && fModeTime >= fSpeedMovesTime - fSpeedMovesTime / 2.0f) {
 			blinkbed = true;
 			StartCoroutine("BlinkingSequence");
 		}
@@ -230,9 +230,9 @@ public class ModeSpeedMoves : Motor {
 			}
 		}
 		
-		// Wraps from the last waypoint to the first. This applies only when the loop broke at
-		// index 8 and the previous index was not already 8.
-		if (i == 8 && curWayPIdx != 8) {
+		// Wraps from the last waypoint to the first. This applies only when the loop found no
+		// segment (i ran to 9) and the previous segment was the last one, 8.
+		if (i == 9 && curWayPIdx == 8) {
 			curWayPIdx = 9;
 			curWayP = currentWaypoints[9];
 			nextWayP = currentWaypoints[0];

@@ -81,7 +81,7 @@ public class Obstacles : MonoBehaviour
 			if(cell.fixedWaypointsR != null)
 				pickRandom[++nIndex] = cell.fixedWaypointsR;
 			 
-			int nPick = Random.Range(0, nIndex);
+			int nPick = Random.Range(0, nIndex + 1);
 			
 			// Integer Range excludes the top, so this is waypoint 1, 2 or 3.
 			int nPickY = Random.Range(1, 4);

@@ -75,7 +75,7 @@ public class PlayerAttack : MonoBehaviour
 				Health ai = hit.transform.GetComponent<Health>();
 				ai.OnDamage(playerDamage);
 			}
-			if(hit.transform.tag == "SuperCreep")
+			else if(hit.transform.tag == "SuperCreep")
 			{
 				Health ai = hit.transform.GetComponent<Health>();
 				ai.OnDamage(playerDamage);

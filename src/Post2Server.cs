@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Collections;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using UnityEngine;
 using Parse;
 
@@ -23,7 +24,10 @@ public class Post2Server : MonoBehaviour
     {
         Debug.Log("Hurrah");
         query =  ParseObject.GetQuery("ZombieStats").WhereEqualTo("FBID",PlayerPrefs.GetString("C_UNIQUEID", SystemInfo.deviceUniqueIdentifier));
-        query.FirstAsync().ContinueWith(row =>
+        // Waits for the query, so the callback runs at once on Unity's main thread.
+        Task<ParseObject> lookup = query.FirstAsync();
+        while (!lookup.IsCompleted) yield return null;
+        lookup.ContinueWith(row =>
         {
             Debug.Log(row.Exception);
             if (row.Exception == null)
@@ -82,7 +86,7 @@ public class Post2Server : MonoBehaviour
                 PlayerPrefs.SetInt("Sealed", 1);
                 PlayerPrefs.SetInt("Posted", 1);
             }
-        });
+        }, TaskContinuationOptions.ExecuteSynchronously);
         yield return null;
     }
 }

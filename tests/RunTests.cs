@@ -203,6 +203,8 @@ public class RunTests
 		h.Do("frames 60");
 		Shoot(h, "Zombie(Clone)");
 		Assert.True(Die(h, cart));
+		cart.healthRef.OnDamage(0);		// a second obstacle the dead cart stands in: no second death
+		Assert.True(cart.healthRef.__orignalSpeed > 1f);	// what a continue resumes at
 		h.Do("frames 2");
 		string s = h.Show();
 		foreach (string shown in new[] { "Buttons/PlayAgainBtn", "Buttons/MainMenuBtn", "ContinueDialog/ContinueKeyBtn", "health 0 dead" })
@@ -214,6 +216,15 @@ public class RunTests
 		string rows = File.ReadAllText(Path.Combine(h.data, "parse", "ZombieStats.json"));
 		Assert.Contains("\"HIGHSCORE\": " + score + ",", rows);
 		Assert.Contains("\"COINS\": " + coins + ",", rows);
+	}
+
+	// Obstacles go in any lane a cell has, the last of its lanes (the right) too.
+	[Fact]
+	public void ObstaclesStandInEveryLaneACellHas ()
+	{
+		using var h = new Harness();
+		CharacterScript2 cart = Play(h, true);
+		Assert.True(Ride(h, cart, 3000, () => cart.aCells.Any(c => c.ObstaclesOnIndividualCell.Any(o => o && o.transform.position.x > 0.5f))));
 	}
 
 	[Theory]
@@ -412,8 +423,13 @@ public class RunTests
 		Assert.IsType<ModeSpeedMoves>(cart.motor);
 		Assert.Contains("HUD/SpeedMovesSlider slider 0.5", h.Show());
 		Assert.True(cart.motor.SpeedFwd > 8f);
+		Renderer bed = ((ModeSpeedMoves)cart.motor).bedObjectsRenderers[0];
+		string blink = "";
+		for (int i = 0; i < 24; i++)
+			blink += h.Do("frames 1") + (bed.enabled ? "1" : "0");
+		Assert.Contains("001100110011", blink);	// the bed blinks at one steady beat
 		float d = cart.motor.fCDistance;
-		h.Do("frames 185");
+		h.Do("frames 161");
 		Assert.IsType<CharacterMovement>(cart.motor);
 		Assert.True(cart.motor.enabled);
 		Assert.True(cart.motor.fCDistance > d);

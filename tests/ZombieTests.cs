@@ -176,6 +176,22 @@ public class ZombieTests
 		Assert.Equal(1, PlayerPrefs.GetInt(creeps ? "Player_Ach5" : "Player_Ach8"));
 	}
 
+	// Grey Man judges its own window after a pickup: half the power-ups spawned in it picked up, no hit in it;
+	// a bite and a pickup before the window don't count.
+	[Fact]
+	public void GreyManIsEarnedOverItsWindowAfterAnEarlierBite ()
+	{
+		using var h = new Harness();
+		CharacterScript2 cart = Play(h);
+		cart.nCurPhase = 2;
+		Assert.True(Ride(h, cart, 600, () => GameScore.hits > 0));
+		cart.healthRef.invincible = true;
+		GameObject p = null;
+		Assert.True(Ride(h, cart, 1800, () => GameScore.collectibles > 0, () => p = p ? p : Ahead(cart, c => c.powerUpOnThisCell)));
+		Assert.True(Ride(h, cart, 1800, () => GameScore.playerAchs.bAch7));
+		Assert.Equal(1, PlayerPrefs.GetInt("Player_Ach7"));
+	}
+
 	// What show lists as playing.
 	static string[] Sounds (Harness h)
 	{

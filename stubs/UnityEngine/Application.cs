@@ -11,7 +11,7 @@ namespace UnityEngine
 		public static void LoadLevel (string name) { EngineHost.LoadLevel(name); }
 		public static AsyncOperation LoadLevelAsync (string name) { EngineHost.LoadLevel(name); return new AsyncOperation(); }
 		public static bool isLoadingLevel { get { return EngineHost.Loading; } }
-		public static string dataPath { get { Directory.CreateDirectory(EngineHost.DataFolder); return EngineHost.DataFolder; } }
+		public static string persistentDataPath { get { Directory.CreateDirectory(EngineHost.DataFolder); return EngineHost.DataFolder; } }
 		public static void Quit () { PlayerPrefs.Save(); EngineHost.QuitRequested = true; }
 	}
 

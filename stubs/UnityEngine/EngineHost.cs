@@ -202,9 +202,9 @@ namespace UnityEngine
 			coroutines.RemoveAll(c => c.done);
 		}
 
-		internal static void StopCoroutines (MonoBehaviour mb)
+		internal static void StopCoroutines (MonoBehaviour mb, string methodName = null)
 		{
-			foreach (Coroutine co in coroutines) if (co.owner == (object)mb) co.done = true;
+			foreach (Coroutine co in coroutines) if (co.owner == (object)mb && (methodName == null || co.methodName == methodName)) co.done = true;
 		}
 
 		internal static void AddInvoke (MonoBehaviour mb, string name, float time, float repeat)
@@ -363,7 +363,6 @@ namespace UnityEngine
 			pendingLevel = null;
 			foreach (GameObject go in all.ToArray())
 				if (go.transform.parent == null && !go.kept) DestroyNow(go);
-			Time.timeSinceLevelLoad = 0f;
 			building = true;
 			try { scenes[name](); }
 			finally { building = false; }
@@ -389,7 +388,6 @@ namespace UnityEngine
 				frame++;
 				Time.deltaTime = FrameTime * Time.timeScale;
 				Time.time += Time.deltaTime;
-				Time.timeSinceLevelLoad += Time.deltaTime;
 				Time.realtimeSinceStartup += FrameTime;
 				Input.BeginFrame();
 				if (inputs.TryGetValue(frame, out List<Action> acts)) { inputs.Remove(frame); foreach (Action a in acts) a(); }
@@ -441,7 +439,7 @@ namespace UnityEngine
 			all.Clear(); pending.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); inputs.Clear(); Errors.Clear();
 			lock (scheduler.queue) scheduler.queue.Clear();
 			pendingLevel = null; building = inFrame = QuitRequested = false; frame = 0;
-			Time.time = Time.deltaTime = Time.timeSinceLevelLoad = Time.realtimeSinceStartup = 0f; Time.timeScale = 1f;
+			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0f; Time.timeScale = 1f;
 			Input.BeginFrame(); Input.acceleration = Vector3.zero; Input.mousePosition = Vector3.zero;
 			Random.rng = new System.Random(1);
 			PlayerPrefs.Forget();

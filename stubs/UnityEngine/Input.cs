@@ -7,7 +7,6 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static float timeSinceLevelLoad { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
 		public static float timeScale = 1f;
 	}

@@ -160,8 +160,11 @@ namespace UnityEngine
 		public Coroutine StartCoroutine (string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine (string methodName, object value)
 		{
-			return EngineHost.StartCoroutine(this, (IEnumerator)EngineHost.Call(this, methodName, value, true));
+			Coroutine co = EngineHost.StartCoroutine(this, (IEnumerator)EngineHost.Call(this, methodName, value, true));
+			co.methodName = methodName;
+			return co;
 		}
+		public void StopCoroutine (string methodName) { EngineHost.StopCoroutines(this, methodName); }
 		public void Invoke (string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating (string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke () { EngineHost.CancelInvoke(this, null); }
@@ -172,6 +175,7 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
+		internal string methodName;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waitingOn;
 		internal float resumeAt;
