@@ -103,7 +103,10 @@ public class FBConnect : MonoBehaviour
     {
         ParseQuery<ParseObject> query = ParseObject.GetQuery("ZombieStats")
                                 .WhereEqualTo("FBID", fbUserID);
-        query.FirstAsync().ContinueWith(t =>
+        // Waits for the query, so the callback runs at once on Unity's main thread.
+        Task<ParseObject> lookup = query.FirstAsync();
+        while (!lookup.IsCompleted) yield return null;
+        lookup.ContinueWith(t =>
         {
             Debug.Log(t.Exception);
             if (t.Exception == null && t.Exception == null)
@@ -197,7 +200,7 @@ public class FBConnect : MonoBehaviour
                         PlayerPrefs.SetInt("Posted", 0);
                     });
             }
-        }
+        }, TaskContinuationOptions.ExecuteSynchronously
         );
 
         yield return null;
@@ -210,11 +213,14 @@ public class FBConnect : MonoBehaviour
 
         ParseQuery<ParseObject> query3 = ParseObject.GetQuery("ZombieStats")
                                         .WhereEqualTo("FBID", FB.UserId);
-        query3.FirstAsync().ContinueWith(new System.Action<System.Threading.Tasks.Task<ParseObject>>(merging =>
+        // Waits for the query, so both callbacks run at once on Unity's main thread.
+        Task<ParseObject> lookup = query3.FirstAsync();
+        while (!lookup.IsCompleted) yield return null;
+        lookup.ContinueWith(new System.Action<System.Threading.Tasks.Task<ParseObject>>(merging =>
         {
             mergeStats = merging.Result;
 
-        }))
+        }), TaskContinuationOptions.ExecuteSynchronously)
             .ContinueWith(new System.Action<System.Threading.Tasks.Task>(done =>
             {
                 PlayerPrefs.SetInt("C_COINS", mergeStats.Get<int>("COINS") + _tempCoins);
@@ -307,7 +313,7 @@ public class FBConnect : MonoBehaviour
                 PlayerPrefs.SetInt("Sealed", 0);
                 PlayerPrefs.SetInt("Posted", 0);
 
-            }));
+            }), TaskContinuationOptions.ExecuteSynchronously);
         yield return null;
     }
 }
