@@ -53,7 +53,7 @@ public class CharacterHealth : MonoBehaviour
 		if(dead)
 			return;
 
-		// This is set before the invincible and negative checks, so every call refreshes it.
+		// This is set before the invincible and negative checks, so every hit on a living player refreshes it.
 		// DeathDelay sets it again just before zeroing the speed.
 		__orignalSpeed = main.motor.SpeedFwd;
 
