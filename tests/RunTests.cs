@@ -426,7 +426,10 @@ public class RunTests
 		Renderer bed = ((ModeSpeedMoves)cart.motor).bedObjectsRenderers[0];
 		string blink = "";
 		for (int i = 0; i < 24; i++)
-			blink += h.Do("frames 1") + (bed.enabled ? "1" : "0");
+		{
+			h.Do("frames 1");
+			blink += bed.enabled ? "1" : "0";
+		}
 		Assert.Contains("001100110011", blink);	// the bed blinks at one steady beat
 		float d = cart.motor.fCDistance;
 		h.Do("frames 161");
