@@ -166,21 +166,21 @@ public class CharacterMovement : Motor
 		{
 
 			//If distance > cell[i] distance and < cell[i+1] distance
-			if( fCDistance >= ((cCell) controller.aCells[nA]).fMagDistance && fCDistance < ((cCell) controller.aCells[nA+1]).fMagDistance )
+			if( fCDistance >= controller.aCells[nA].fMagDistance && fCDistance < controller.aCells[nA+1].fMagDistance )
 			{
 
 				//If curPlatform is not having cells type as cell[i] in previous visit,
 				//make current platform as cell[i] and advance next platform to (cell[i+1]) in last iteration
-				if(curPlatform!=(cCell)controller.aCells[nA])
+				if(curPlatform!=controller.aCells[nA])
 				{
 					//Cell[i]
-					curPlatform				= (cCell)controller.aCells[nA];
+					curPlatform				= controller.aCells[nA];
 
 					//Make cells current platform visited
 					curPlatform.bVisited	= true;
 
 					//Cell[i+1]
-					nextPlatform = (cCell)controller.aCells[nA+1];
+					nextPlatform = controller.aCells[nA+1];
 
 					//nWaypoints - No of way points (10)
 					for(int i = 0; i<10; i++)
@@ -223,11 +223,11 @@ public class CharacterMovement : Motor
 
 
 					//Create obstaclase for current platform + 3
-					GetComponent<Obstacles>().CreateObstacles((cCell)controller.aCells[nA+3], 
+					GetComponent<Obstacles>().CreateObstacles(controller.aCells[nA+3], 
 						                                      controller.aPhases[controller.nCurPhase].nObstacles);
 
 					//Creating creeps for current platfrom + 3
-					controller.creepSpawn.SpawnCreeps((cCell)controller.aCells[nA+3],
+					controller.creepSpawn.SpawnCreeps(controller.aCells[nA+3],
 						                                 controller.aPhases[controller.nCurPhase].nZombieMin);
 
 				}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Linq;
 using System.Collections;
 
 public class ModeSpeedMoves : Motor {
@@ -27,7 +26,7 @@ public class ModeSpeedMoves : Motor {
 	/// mode.
 	/// </summary>
 	void Start() { fModeTime = fModeStartTime = 0.0f;
-		bedObjectsRenderers = controller.bed.GetComponentsInChildren<Renderer>().Select(r => r.renderer).Where(r => r != null).ToArray();
+		bedObjectsRenderers = controller.bed.GetComponentsInChildren<Renderer>();
 		StaticVariables.alreadyInSpeedMove = true;
 	}
 	
@@ -168,28 +167,28 @@ public class ModeSpeedMoves : Motor {
 		// shifted next cell still has. Calling a steering routine twice moves two lanes, for
 		// example from lane 1 to lane -1.
 		if(nextPlatform.type != curPlatform.type){
-			if((int)nextPlatform.cellTypeInfo["CellWidth"] < 3) {
-				if((int)nextPlatform.cellTypeInfo["CellWidth"] == 2) {
-					if((int)nextPlatform.cellTypeInfo["CellDirection"] == 0) {
+			if(nextPlatform.cellTypeInfo["CellWidth"] < 3) {
+				if(nextPlatform.cellTypeInfo["CellWidth"] == 2) {
+					if(nextPlatform.cellTypeInfo["CellDirection"] == 0) {
 						if(nDirIdx == 1) StartCoroutine(CheckLeftArrowInput());
 					}
-					else if((int)nextPlatform.cellTypeInfo["CellDirection"] == 1) {
+					else if(nextPlatform.cellTypeInfo["CellDirection"] == 1) {
 						if(nDirIdx == -1) StartCoroutine(CheckRightArrowInput());
 					} 
 				}
-				else if((int)nextPlatform.cellTypeInfo["CellWidth"] == 1) {
-					if((int)nextPlatform.cellTypeInfo["CellDirection"] == 0) {
+				else if(nextPlatform.cellTypeInfo["CellWidth"] == 1) {
+					if(nextPlatform.cellTypeInfo["CellDirection"] == 0) {
 						if(nDirIdx == 0) StartCoroutine(CheckLeftArrowInput());
 						else if(nDirIdx == 1) {
 							StartCoroutine(CheckLeftArrowInput());
 							StartCoroutine(CheckLeftArrowInput());
 						}
 					}
-					else if ((int)nextPlatform.cellTypeInfo["CellDirection"] == 1) {
+					else if (nextPlatform.cellTypeInfo["CellDirection"] == 1) {
 						if(nDirIdx == -1) StartCoroutine(CheckRightArrowInput());
 						else if(nDirIdx == 1) StartCoroutine(CheckLeftArrowInput());
 					}
-					else if((int)nextPlatform.cellTypeInfo["CellDirection"] == 2) {
+					else if(nextPlatform.cellTypeInfo["CellDirection"] == 2) {
 						if( nDirIdx == -1) {
 							StartCoroutine(CheckRightArrowInput());
 							StartCoroutine(CheckRightArrowInput());
@@ -198,7 +197,7 @@ public class ModeSpeedMoves : Motor {
 					}
 				}
 			}
-			else if((int)nextPlatform.cellTypeInfo["CellWidth"] == 4 || (int)nextPlatform.cellTypeInfo["CellWidth"] == 5) {
+			else if(nextPlatform.cellTypeInfo["CellWidth"] == 4 || nextPlatform.cellTypeInfo["CellWidth"] == 5) {
 				if(nDirIdx == -1) StartCoroutine(CheckRightArrowInput()); 
 				else if(nDirIdx == 1) StartCoroutine(CheckLeftArrowInput());
 			}
@@ -241,8 +240,6 @@ public class ModeSpeedMoves : Motor {
 	}
 	
 	IEnumerator BlinkingSequence() {
-		int i = 10;
-		bool bEn = false;
 		// Each pass toggles every renderer, so it blinks at 0.05 second steps; when the loop ends,
 		// all renderers are turned back on.
 		while (blinkbed) {

@@ -1,11 +1,12 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 public class Obstacles : MonoBehaviour
 {
 	public GameObject[] obstaclesModels;
 	
-	public System.Collections.Generic.List<cCell> arCells;
+	public List<cCell> arCells;
 	
 	public Vector3[][] pickRandom = new Vector3[3][];
 	
@@ -24,16 +25,16 @@ public class Obstacles : MonoBehaviour
 		if(cell.cellTypeInfo["CellOrientation"] != 1 ||
 			cell.cellTypeInfo["CellWidth"] == 1	||
 			cell.cellTypeInfo["CellWidth"] == 4	||
-			((cCell)arCells[index-1]).cellTypeInfo["CellWidth"] == 4	||
+			arCells[index-1].cellTypeInfo["CellWidth"] == 4	||
 			cell.cellTypeInfo["CellWidth"] == 5	||
-			((cCell)arCells[index-1]).cellTypeInfo["CellWidth"] == 5)
+			arCells[index-1].cellTypeInfo["CellWidth"] == 5)
 		{
 			return;
 		}
 		
 		// Both neighbours must share this cell's width, so obstacles land only mid-stretch.
-		if(cell.cellTypeInfo["CellWidth"] 	!= ((cCell)arCells[index-1]).cellTypeInfo["CellWidth"] 	||
-		   cell.cellTypeInfo["CellWidth"] 	!= ((cCell)arCells[index+1]).cellTypeInfo["CellWidth"])
+		if(cell.cellTypeInfo["CellWidth"] 	!= arCells[index-1].cellTypeInfo["CellWidth"] 	||
+		   cell.cellTypeInfo["CellWidth"] 	!= arCells[index+1].cellTypeInfo["CellWidth"])
 		{
 			return;
 		}
@@ -42,21 +43,21 @@ public class Obstacles : MonoBehaviour
 		// the same direction.
 		if(cell.cellTypeInfo["CellWidth"] == 2)
 		{
-			if(cell.cellTypeInfo["CellOrientation"] 	!= ((cCell)arCells[index-1]).cellTypeInfo["CellOrientation"] 	||
-			   cell.cellTypeInfo["CellOrientation"] 	!= ((cCell)arCells[index+1]).cellTypeInfo["CellOrientation"])
+			if(cell.cellTypeInfo["CellOrientation"] 	!= arCells[index-1].cellTypeInfo["CellOrientation"] 	||
+			   cell.cellTypeInfo["CellOrientation"] 	!= arCells[index+1].cellTypeInfo["CellOrientation"])
 			{
 				return;
 			}
-			if(((cCell)arCells[index+1]).cellTypeInfo["CellWidth"] == 1 ||
-			   ((cCell)arCells[index-1]).cellTypeInfo["CellWidth"] == 1)
+			if(arCells[index+1].cellTypeInfo["CellWidth"] == 1 ||
+			   arCells[index-1].cellTypeInfo["CellWidth"] == 1)
 			{
 				return;
 			}
-			else if(((cCell)arCells[index+1]).cellTypeInfo["CellWidth"] == 2 ||
-			   ((cCell)arCells[index-1]).cellTypeInfo["CellWidth"] == 2)
+			else if(arCells[index+1].cellTypeInfo["CellWidth"] == 2 ||
+			   arCells[index-1].cellTypeInfo["CellWidth"] == 2)
 			{
-				if(cell.cellTypeInfo["CellDirection"] 	!= ((cCell)arCells[index+1]).cellTypeInfo["CellDirection"] 	||
-				   cell.cellTypeInfo["CellDirection"] 	!= ((cCell)arCells[index-1]).cellTypeInfo["CellDirection"])
+				if(cell.cellTypeInfo["CellDirection"] 	!= arCells[index+1].cellTypeInfo["CellDirection"] 	||
+				   cell.cellTypeInfo["CellDirection"] 	!= arCells[index-1].cellTypeInfo["CellDirection"])
 				{
 					return ;
 				}
