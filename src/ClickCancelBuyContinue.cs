@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class ClickCancelBuyContinue : MonoBehaviour
 {
-    public ClickCancelBuyContinue()
-    {
-    }
-
     void OnClick()
     {
         this.transform.parent.gameObject.SetActive(false);

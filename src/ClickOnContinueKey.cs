@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class ClickOnContinueKey : MonoBehaviour
 {
-    public ClickOnContinueKey()
-    {
-    }
     public GameObject buyContinueKeyWindow;
     public GameObject countdownTimer;
     public UILabel counterDownLabel;

@@ -6,10 +6,6 @@ public class ClickPowerUpEquip : MonoBehaviour
     public bool bSHowPanel;
     public GameObject powerUpBtnGlow;
 
-    public ClickPowerUpEquip()
-    {
-    }
-
     // Use this for initialization
     void Start()
     {

@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class DisableContinueDialog : MonoBehaviour
 {
-    public DisableContinueDialog()
-    {
-    }
 	public TextMesh keysLeftTxt;
     private int keys;
     public GameObject homeBtn;

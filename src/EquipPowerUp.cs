@@ -4,9 +4,6 @@ public class EquipPowerUp : MonoBehaviour
 {
     public PowerupsTypes currType;
     public GameObject powerUpBtn;
-    public EquipPowerUp()
-    {
-    }
 
     void OnClick()
     {
