@@ -109,11 +109,9 @@ public class FBConnect : MonoBehaviour
         lookup.ContinueWith(t =>
         {
             Debug.Log(t.Exception);
-            if (t.Exception == null && t.Exception == null)
+            if (t.Exception == null)
             {
                 Get500Coins.SetActive(false);
-                ParseObject _tempCopyAasil = new ParseObject("ZombieStats");
-                _tempCopyAasil = t.Result;
                 mergePurchases = true;
                 Debug.Log("in fb if");
                 ParseQuery<ParseObject> query2 = ParseObject.GetQuery("ZombieStats")
@@ -216,12 +214,12 @@ public class FBConnect : MonoBehaviour
         // Waits for the query, so both callbacks run at once on Unity's main thread.
         Task<ParseObject> lookup = query3.FirstAsync();
         while (!lookup.IsCompleted) yield return null;
-        lookup.ContinueWith(new System.Action<System.Threading.Tasks.Task<ParseObject>>(merging =>
+        lookup.ContinueWith(merging =>
         {
             mergeStats = merging.Result;
 
-        }), TaskContinuationOptions.ExecuteSynchronously)
-            .ContinueWith(new System.Action<System.Threading.Tasks.Task>(done =>
+        }, TaskContinuationOptions.ExecuteSynchronously)
+            .ContinueWith(done =>
             {
                 PlayerPrefs.SetInt("C_COINS", mergeStats.Get<int>("COINS") + _tempCoins);
                 mergeStats["COINS"] = mergeStats.Get<int>("COINS") + _tempCoins;
@@ -313,7 +311,7 @@ public class FBConnect : MonoBehaviour
                 PlayerPrefs.SetInt("Sealed", 0);
                 PlayerPrefs.SetInt("Posted", 0);
 
-            }), TaskContinuationOptions.ExecuteSynchronously);
+            }, TaskContinuationOptions.ExecuteSynchronously);
         yield return null;
     }
 }
