@@ -5,19 +5,15 @@ public class FadeTexture : MonoBehaviour {
 
     public UITexture fadingTexture;
 
-    private UITexture temp;
-
 	// Use this for initialization
 
     void OnEnable()
     {
         fadingTexture.alpha = 1.0f;
-        temp = fadingTexture;
     }
     void Start() 
     {
         fadingTexture.alpha = 1.0f;
-        temp = fadingTexture;
 	}
 
     void OnDisable()
@@ -32,10 +28,10 @@ public class FadeTexture : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
     {
-        temp.alpha -= 1.0f * Time.deltaTime;
-        this.GetComponent<UITexture>().alpha = temp.alpha;
+        fadingTexture.alpha -= 1.0f * Time.deltaTime;
+        this.GetComponent<UITexture>().alpha = fadingTexture.alpha;
 
-        if(temp.alpha<=0.0f)
+        if(fadingTexture.alpha<=0.0f)
         {
             HUDUpdation.damageHit = false;
             StartCoroutine(DeactivateGO());

@@ -27,7 +27,7 @@ public class GameStartManager : MonoBehaviour
         {
             if (StaticVariables.bExitOnEscape)
             {
-                UnityEngine.Application.Quit();
+                Application.Quit();
             }
             else
             {

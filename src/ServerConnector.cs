@@ -6,7 +6,6 @@ public class ServerConnector : MonoBehaviour {
 
     static float timeTaken;
     static float maxTime=4;
-    bool temp;
     void Start ()
     {
 	}

@@ -12,7 +12,7 @@ public class StartAttack : MonoBehaviour {
 			if (CParent.nCurPhase >= 2 && health.dead != true)
 			{
 				// one of the two, baby
-				int attack = UnityEngine.Random.Range(0, 2);
+				int attack = Random.Range(0, 2);
 				// Random.Range with int arguments excludes the max, so attack is always 0 or 1 and
 				// each animation gets an even chance.
 				if (attack == 0)
