@@ -6,15 +6,15 @@ using System.Collections;
 /// under the collider's grandparent, so the prefab hierarchy must keep that layout.
 /// </summary>
 public class AnimateDoors : MonoBehaviour {
-	Transform temp;
+	Transform rotatingDoor;
 	void OnTriggerEnter(Collider collider) 
 	{ 
 		if(collider.name=="GreenDoorCollider")
 		{
-			temp= collider.transform.parent.parent.GetChild(1).GetChild(0);
-			temp.GetComponent<Animation>().Play("GreenRotateOpen");
+			rotatingDoor= collider.transform.parent.parent.GetChild(1).GetChild(0);
+			rotatingDoor.GetComponent<Animation>().Play("GreenRotateOpen");
 			// The rotating door closes on a timer rather than on exit, and uses the transform
-			// stored in temp, so a second door entered within 0.9 s replaces which door gets
+			// stored in rotatingDoor, so a second door entered within 0.9 s replaces which door gets
 			// closed.
 			StartCoroutine("CloseRotatingDoor");
 		}
@@ -48,6 +48,6 @@ public class AnimateDoors : MonoBehaviour {
 	IEnumerator CloseRotatingDoor()
 	{
 		yield return new WaitForSeconds(0.9f);
-		temp.GetComponent<Animation>().Play("GreenRotateClose");
+		rotatingDoor.GetComponent<Animation>().Play("GreenRotateClose");
 	}
 }

@@ -7,11 +7,11 @@ public class ChainSaw : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		chainSawAnim = transform.parent.gameObject.transform.GetChild(0).GetComponent<MeshRenderer>();
-		chainSaw = transform.parent.gameObject.transform.GetChild(1).GetComponent<MeshRenderer>();
+		chainSawAnim = transform.parent.GetChild(0).GetComponent<MeshRenderer>();
+		chainSaw = transform.parent.GetChild(1).GetComponent<MeshRenderer>();
 	}
 	
-	private float timeUpTo30sec;
+	private float timeUpTo6sec;
 	private bool killEveryone = true;
 	private MeshRenderer chainSawAnim;
 	private MeshRenderer chainSaw;
@@ -19,8 +19,8 @@ public class ChainSaw : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 	
 	{
-		timeUpTo30sec += Time.deltaTime;
-		if(timeUpTo30sec > 6)
+		timeUpTo6sec += Time.deltaTime;
+		if(timeUpTo6sec > 6)
 		{
 			// Starts true, so the first 6 seconds kill and the first toggle hides the saw.
 			killEveryone = !killEveryone;
@@ -37,7 +37,7 @@ public class ChainSaw : MonoBehaviour {
 			}
 			// Resetting to zero rather than subtracting 6 drops the overshoot, so cycles drift
 			// slightly longer than 6 s.
-			timeUpTo30sec = 0 ;
+			timeUpTo6sec = 0 ;
 		}
 	}
 	
