@@ -21,7 +21,7 @@ public class CreepPhase : MonoBehaviour
 		for (int i = 0; i < n; i++)
 		{
 			Vector3[] lane;
-			do lane = lanes[Random.Range(0, 3)]; while (lane == null);
+			do lane = lanes[Random.Range(0, lanes.Length)]; while (lane == null);
 			// The first or last waypoint, clear of the obstacles on waypoints 1 to 3
 			GameObject creep = (GameObject)Instantiate(creepPrefab, lane[Random.Range(0, 2) * 4], Quaternion.identity);
 			cell.creepsOnIndividualCell.Add(creep);
